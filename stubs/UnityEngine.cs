@@ -19,12 +19,10 @@ public record struct Vector3(float x, float y, float z) {
 public record struct Rect(float x, float y, float width, float height);
 public record struct Quaternion(float x, float y, float z, float w) {
 	public static Quaternion identity => new(0, 0, 0, 1);
-	static Quaternion Turn(float deg, Vector3 axis) {
-		float s = (float)Math.Sin(deg * Math.PI / 360);
-		return new(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(deg * Math.PI / 360));
-	}
+	static float Sin(float deg) => (float)Math.Sin(deg * Math.PI / 360);
+	static float Cos(float deg) => (float)Math.Cos(deg * Math.PI / 360);
 	// Turns about z, then x, then y.
-	public static Quaternion Euler(float x, float y, float z) => Turn(y, new(0, 1, 0)) * Turn(x, new(1, 0, 0)) * Turn(z, new(0, 0, 1));
+	public static Quaternion Euler(float x, float y, float z) => new Quaternion(0, Sin(y), 0, Cos(y)) * new Quaternion(Sin(x), 0, 0, Cos(x)) * new Quaternion(0, 0, Sin(z), Cos(z));
 	public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 	public static Quaternion Inverse(Quaternion q) => new(-q.x, -q.y, -q.z, q.w);
 	public static Quaternion operator *(Quaternion a, Quaternion b) => new(
@@ -32,10 +30,6 @@ public record struct Quaternion(float x, float y, float z, float w) {
 		a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
 		a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
 		a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-	public static Vector3 operator *(Quaternion q, Vector3 v) {
-		var r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
-		return new(r.x, r.y, r.z);
-	}
 	public Vector3 eulerAngles => new(Degrees(Math.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
 		Degrees(Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
 		Degrees(Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
@@ -87,13 +81,11 @@ public class GameObject {
 
 public class Transform : Component {
 	public Transform parent;
+	// Positions are the scene's roots': only rotations pass from parent to child.
 	public Vector3 localPosition;
 	public Quaternion localRotation = Quaternion.identity;
 	Quaternion Turned => parent?.rotation ?? Quaternion.identity;
-	public Vector3 position {
-		get => (parent?.position ?? default) + Turned * localPosition;
-		set => localPosition = Quaternion.Inverse(Turned) * (value - (parent?.position ?? default));
-	}
+	public Vector3 position { get => localPosition; set => localPosition = value; }
 	public Quaternion rotation { get => Turned * localRotation; set => localRotation = Quaternion.Inverse(Turned) * value; }
 	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 	public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
