@@ -1,8 +1,10 @@
-// The host: loads the scene, turns typed lines into the phone's input, runs frames and prints the screen.
+// The host: plays the phone from typed lines, runs frames and prints the screen.
 using System;
 using System.Globalization;
 using UnityEngine;
+using static UnityEngine.GameObject;
 
+CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 MainScene.Load();
 Application.Frame();
 Show();
@@ -32,13 +34,12 @@ for (string line; Application.isPlaying && (line = Console.ReadLine()) != null;)
 	Show();
 }
 
-static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
-static GameObject Find(string name) => GameObject.Find(name);
-static string X(string name) => (Find(name).transform.position.x + 0f).ToString("0.###", CultureInfo.InvariantCulture);
+static float Number(string text) => float.Parse(text);
+static string X(string name) => (Find(name).transform.position.x + 0f).ToString("0.###");
 
 static void Show() {
 	var compass = Find("Light Compass").GetComponent<CompasScript>();
 	var camera = Find("Compass Camera").GetComponent<Camera>();
 	var r = camera.rect;
-	Console.WriteLine(FormattableString.Invariant($"location {Input.location.status}, alert {(Find("Alert Overlay").activeSelf ? "shown" : "off")}, needle {compass.needleDirection.localEulerAngles.z:0.0}, distance {compass.distanceLabel.text}, dial {compass.compassBody.eulerAngles.z:0.0}; themes light {X("Light Theme")} dark {X("Dark Theme")}; compasses {X("Light Compass")} {X("Dark Compass")}; about {(Find("About Screen").activeSelf ? "shown" : "off")}; viewport {r.x:0.##} {r.y:0.##} {r.width:0.##} {r.height:0.##} size {camera.orthographicSize:0.##}"));
+	Console.WriteLine($"location {Input.location.status}, alert {(Find("Alert Overlay").activeSelf ? "shown" : "off")}, needle {compass.needleDirection.localEulerAngles.z:0.0}, distance {compass.distanceLabel.text}, dial {compass.compassBody.eulerAngles.z:0.0}; themes {X("Light Theme")} {X("Dark Theme")}; compasses {X("Light Compass")} {X("Dark Compass")}; about {(Find("About Screen").activeSelf ? "shown" : "off")}; viewport {r.x:0.##} {r.y:0.##} {r.width:0.##} {r.height:0.##} size {camera.orthographicSize:0.##}");
 }

@@ -5,11 +5,9 @@ public static class MainScene {
 	public static void Load() {
 		Application.Unload();
 		Camera.main = new GameObject("Main Camera").AddComponent<Camera>();
-		Camera.main.orthographicSize = 1;
 		var systems = new GameObject("Systems");
 		var systemsManager = systems.AddComponent<SystemsManager>();
-		var alertOverlay = new GameObject("Alert Overlay");
-		systems.AddComponent<GameManager>().alertOverlay = alertOverlay;
+		systems.AddComponent<GameManager>().alertOverlay = new GameObject("Alert Overlay");
 		var interaction = systems.AddComponent<InteractionManager>();
 		interaction.lightThemeWidget = Theme("Light");
 		interaction.darkThemeWidget = Theme("Dark");
@@ -21,8 +19,8 @@ public static class MainScene {
 		new GameObject("Website Button").AddComponent<WebsiteLinkHelper>().url = "https://example.com/";
 		var viewport = new GameObject("Compass Camera").AddComponent<UIViewport>();
 		viewport.gameObject.AddComponent<Camera>();
-		viewport.topLeft = Point("Top Left", -0.45f, 0.5f);
-		viewport.bottomRight = Point("Bottom Right", 0.45f, -0.3f);
+		viewport.topLeft = Point("Top Left", -2.25f, 2.5f);
+		viewport.bottomRight = Point("Bottom Right", 2.25f, -1.5f);
 	}
 
 	static UIWidget Theme(string name) {
@@ -38,11 +36,10 @@ public static class MainScene {
 		var compass = new GameObject(name + " Compass");
 		var script = compass.AddComponent<CompasScript>();
 		script.systemsManager = systemsManager;
-		script.needleDirection = Point(name + " Needle", 0, 0);
-		script.compassBody = Point(name + " Body", 0, 0);
-		script.needleDirection.parent = script.compassBody.parent = compass.transform;
-		script.distanceLabel = new GameObject(name + " Distance").AddComponent<UILabel>();
-		script.debugLabel = new GameObject(name + " Debug").AddComponent<UILabel>();
+		script.needleDirection = Point("Needle", 0, 0, compass.transform);
+		script.compassBody = Point("Body", 0, 0, compass.transform);
+		script.distanceLabel = new GameObject("Distance").AddComponent<UILabel>();
+		script.debugLabel = new GameObject("Debug").AddComponent<UILabel>();
 		var position = compass.AddComponent<CompassPositionHelper>();
 		position.themeWidget = theme.gameObject;
 		position.nguiCamera = Camera.main;
@@ -56,9 +53,10 @@ public static class MainScene {
 		helper.activationValue = activationValue;
 	}
 
-	static Transform Point(string name, float x, float y) {
+	static Transform Point(string name, float x, float y, Transform parent = null) {
 		var point = new GameObject(name).transform;
 		point.localPosition = new Vector3(x, y, 0);
+		point.parent = parent;
 		return point;
 	}
 }

@@ -10,7 +10,7 @@ public class UIWidget : MonoBehaviour {
 	public AnchorPoint leftAnchor = new(), rightAnchor = new();
 	bool laidOut;
 	public Vector2 localSize => new(width, height);
-	// The anchors lay the widget out once, on its first frame.
+	// Laid out once, on its first frame.
 	void Update() {
 		if (laidOut) return;
 		laidOut = true;
@@ -39,6 +39,6 @@ public static class NGUITools {
 	public static Vector3[] GetWorldCorners(Camera cam) {
 		float h = cam.orthographicSize, w = h * Screen.width * cam.rect.width / (Screen.height * cam.rect.height);
 		var p = cam.transform.position;
-		return new[] { p + new Vector3(-w, -h, 0), p + new Vector3(-w, h, 0), p + new Vector3(w, h, 0), p + new Vector3(w, -h, 0) };
+		return new Vector3[] { new(p.x - w, p.y - h, p.z), new(p.x - w, p.y + h, p.z), new(p.x + w, p.y + h, p.z), new(p.x + w, p.y - h, p.z) };
 	}
 }

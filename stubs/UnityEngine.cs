@@ -13,7 +13,6 @@ public class RequireComponent : Attribute { public RequireComponent(Type type) {
 
 public record struct Vector2(float x, float y);
 public record struct Vector3(float x, float y, float z) {
-	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
 }
 public record struct Rect(float x, float y, float width, float height);
@@ -91,7 +90,6 @@ public class Transform : Component {
 	public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 }
 
-// Orthographic: the view is orthographicSize high each side of the camera's position.
 public class Camera : Component {
 	public static Camera main;
 	public Rect rect = new(0, 0, 1, 1);
@@ -103,13 +101,13 @@ public class Camera : Component {
 	}
 }
 
-public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
+public enum LocationServiceStatus { Stopped, Running, Failed }
 public record struct LocationInfo(float latitude, float longitude);
 public class LocationService {
 	bool enabled = true;
 	public LocationServiceStatus status;
 	public LocationInfo lastData;
-	// The phone's location setting: turning it off fails a running service until it starts again.
+	// Turning the phone's location off fails a running service.
 	public bool isEnabledByUser {
 		get => enabled;
 		set { enabled = value; if (!value && status == LocationServiceStatus.Running) status = LocationServiceStatus.Failed; }
@@ -141,7 +139,7 @@ public static class Application {
 		isPlaying = false;
 	}
 	public static void OpenURL(string url) => Console.WriteLine("opened " + url);
-	public static void SendMessage(string message, object argument = null) => GameObject.all.ToList().ForEach(g => g.SendMessage(message, argument));
+	public static void SendMessage(string message, object argument = null) => GameObject.all.ForEach(g => g.SendMessage(message, argument));
 	public static void Frame() {
 		var live = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).ToList();
 		foreach (var c in live.Where(c => !c.started)) { c.started = true; c.Send("Start", null); }
@@ -151,7 +149,6 @@ public static class Application {
 		foreach (var i in invokes.Where(i => i.time <= Time.time).ToList()) { invokes.Remove(i); i.target.Send(i.message, null); }
 		Input.keysDown.Clear();
 	}
-	// Unloads the scene, as before a new one loads at a restart.
 	public static void Unload() {
 		SendMessage("OnDisable");
 		GameObject.all.Clear();
