@@ -40,7 +40,7 @@ public class CompasScript : MonoBehaviour {
 			float longitude = Input.location.lastData.longitude;
 			// The fixed target coordinates are repeated in the distance call; change both
 			// together.
-			float direction = (float)systemsManager.Calculations(latitude,longitude,21.422274f,39.82114f);		
+			float direction = (float)systemsManager.CalculateBearing(latitude,longitude,21.422274f,39.82114f);		
 			// Negated so the needle turns clockwise as the bearing grows, because positive Z
 			// rotation is counter-clockwise.
 			needleDirection.transform.localRotation = Quaternion.Euler( 0f,0f,-direction);

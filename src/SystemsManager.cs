@@ -9,7 +9,7 @@ public class SystemsManager : MonoBehaviour {
 	}
 
 	// Initial great-circle bearing, in degrees clockwise from north, 0 to 360.
-	public double Calculations(float latitude, float longitude, float targetLatitude, float targetLongitude) {
+	public double CalculateBearing(float latitude, float longitude, float targetLatitude, float targetLongitude) {
 		double from = latitude * Radians, to = targetLatitude * Radians, across = (targetLongitude - longitude) * Radians;
 		double y = Math.Sin(across) * Math.Cos(to);
 		double x = Math.Cos(from) * Math.Sin(to) - Math.Sin(from) * Math.Cos(to) * Math.Cos(across);
