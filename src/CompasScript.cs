@@ -43,7 +43,7 @@ public class CompasScript : MonoBehaviour {
 			float direction = (float)systemsManager.CalculateBearing(latitude,longitude,21.422274f,39.82114f);		
 			// Negated so the needle turns clockwise as the bearing grows, because positive Z
 			// rotation is counter-clockwise.
-			needleDirection.transform.localRotation = Quaternion.Euler( 0f,0f,-direction);
+			needleDirection.localRotation = Quaternion.Euler( 0f,0f,-direction);
 			distance = systemsManager.CalculateDistance(latitude,longitude,21.422274f,39.82114f);
 			distanceLabel.text = Mathf.RoundToInt(distance).ToString();
 			// Once set, this stays true, so the gyro and heading stage keeps running even if
@@ -54,14 +54,12 @@ public class CompasScript : MonoBehaviour {
 
 				transform.rotation = Quaternion.Inverse(Input.gyro.attitude); //Gyroscope rotation
 
-				float Heading = Input.compass.magneticHeading; //Compass magnetic heading
+				float heading = Input.compass.magneticHeading; //Compass magnetic heading
 				
 				Vector3 euler = compassBody.eulerAngles;
-				float degree = 0;
-
 				// A factor of 0.01 per frame moves the dial only one percent toward the heading,
 				// smoothing sensor noise.
-				degree = Mathf.LerpAngle(euler.z ,Heading , 0.01f) ;
+				float degree = Mathf.LerpAngle(euler.z ,heading , 0.01f) ;
 
 				// When the x angle is an exact multiple of 90, including 0, the heading is not
 				// applied this frame.
