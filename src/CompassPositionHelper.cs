@@ -17,5 +17,5 @@ public class CompassPositionHelper : MonoBehaviour {
 		// Moves opposite to the theme widget, scaled from widget units to world width. Example:
 		// width 720, offset 360, screen 10 gives x = -5.
 		transform.position = new Vector3(1f / widgetSize * themeWidget.transform.localPosition.x * screenSize * -1f ,transform.position.y,transform.position.z);
-;	}
+	}
 }

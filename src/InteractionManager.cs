@@ -83,8 +83,8 @@ public class InteractionManager : MonoBehaviour {
 	/// The shown theme sits at offset 0, with light off to the right and dark off to the left. Only
 	/// the endpoints for leaving the start theme are set here.
 	/// </summary>
-	void CheckThemeState(ThemeState _themeState) {
-		switch(_themeState) {
+	void CheckThemeState(ThemeState themeState) {
+		switch(themeState) {
 			case ThemeState.DarkTheme :
 				lightThemeWidget.leftAnchor.absolute = Mathf.RoundToInt(lightThemeWidget.localSize.x);
 				lightThemeWidget.rightAnchor.absolute = Mathf.RoundToInt(lightThemeWidget.localSize.x);
@@ -100,7 +100,7 @@ public class InteractionManager : MonoBehaviour {
 				lightThemeWidget.leftAnchor.absolute = 0 ;
 				lightThemeWidget.rightAnchor.absolute = 0;
 			
-				darkThemeWidget.leftAnchor.absolute = Mathf.RoundToInt(- darkThemeWidget.localSize.x); ;
+				darkThemeWidget.leftAnchor.absolute = Mathf.RoundToInt(- darkThemeWidget.localSize.x);
 				darkThemeWidget.rightAnchor.absolute = Mathf.RoundToInt(- darkThemeWidget.localSize.x);
 			
 
@@ -114,11 +114,11 @@ public class InteractionManager : MonoBehaviour {
 	/// Tweens are laid out once from the starting theme: leaving it plays forward and returning
 	/// plays reverse.
 	/// </summary>
-	void SwipeThemes(ThemeState _themeState) {
-		switch(_themeState) {
+	void SwipeThemes(ThemeState themeState) {
+		switch(themeState) {
 			case ThemeState.DarkTheme :
 				// A swipe toward the current theme does nothing, so no tween replays.
-				if(currentThemeState != _themeState) {
+				if(currentThemeState != themeState) {
 						if(startingThemeState == ThemeState.DarkTheme) {
 							lightTweenPosition.PlayReverse();
 							darkTweenPosition.PlayReverse();
@@ -130,12 +130,12 @@ public class InteractionManager : MonoBehaviour {
 					// Records the shown theme for saving; startingThemeState stays fixed until
 					// restart.
 					startingThemeValue = 0;
-					currentThemeState = _themeState;
+					currentThemeState = themeState;
 				}
 
 				break;
 			case ThemeState.LightTheme :
-				if(currentThemeState != _themeState) {
+				if(currentThemeState != themeState) {
 						if(startingThemeState == ThemeState.DarkTheme) {
 							lightTweenPosition.PlayForward();
 							darkTweenPosition.PlayForward();
@@ -144,7 +144,7 @@ public class InteractionManager : MonoBehaviour {
 							darkTweenPosition.PlayReverse();
 						}
 					startingThemeValue = 1;
-					currentThemeState = _themeState;
+					currentThemeState = themeState;
 				}
 
 				break;
