@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 using static UnityEngine.GameObject;
 
-public class JobTests {
-	public JobTests() {
+public class CompassTests {
+	public CompassTests() {
 		File.Delete(PlayerPrefs.path = Path.GetTempPath() + "compass-tests.prefs");
 		Input.location = new();
 		SystemInfo.supportsGyroscope = true;
